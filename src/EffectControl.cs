@@ -1,0 +1,58 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class EffectControl : MonoBehaviour
+{
+    public GameObject _effect;
+
+    private Vector3 _vector3;
+
+    public EffectControl()
+    {
+        _vector3 = new Vector3(0f, 0f, 0f);
+    }
+
+    /// <summary>
+    /// Places a copy of the prefab at x and y, keeping the prefab's own z.
+    /// </summary>
+    public virtual GameObject setEffect(float x, float y, bool reverse)
+    {
+        bool flag = true;
+        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(_effect);
+        float num = x;
+        Vector3 position = gameObject.transform.position;
+        position.x = num;
+        gameObject.transform.position = position;
+        float num2 = y;
+        Vector3 position2 = gameObject.transform.position;
+        position2.y = num2;
+        gameObject.transform.position = position2;
+        // Mirrors the effect horizontally by setting its x scale to -1. This replaces any other x
+        // scale the prefab had.
+        if (reverse == flag)
+        {
+            int num3 = -1;
+            Vector3 localScale = gameObject.transform.localScale;
+            localScale.x = num3;
+            gameObject.transform.localScale = localScale;
+        }
+        return gameObject;
+    }
+
+    public virtual void bom(float x, float y)
+    {
+    }
+
+    public virtual void jump(float x, float y)
+    {
+    }
+
+    public virtual void itemGet(float x, float y)
+    {
+    }
+
+    public virtual void test(float x, float y)
+    {
+    }
+}

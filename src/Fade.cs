@@ -1,0 +1,123 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Fade : MonoBehaviour
+{
+    public float _fadeNum;
+
+    private UnityEngine.UI.Image _image;
+
+    private bool _inFlag;
+
+    private Boo.Lang.ICallable _completeFunc;
+
+    public Fade()
+    {
+        _fadeNum = 0.02f;
+    }
+
+    /// <summary>
+    /// Starts fully transparent and hidden until a fade is requested.
+    /// </summary>
+    public virtual void Start()
+    {
+        _image = GetComponent<UnityEngine.UI.Image>();
+        Color color = _image.color;
+        color.a = 0f;
+        _image.color = color;
+        _image.enabled = false;
+        _inFlag = false;
+    }
+
+    /// <summary>
+    /// Steps the alpha by _fadeNum each frame. With 0.02 a full fade takes about 50 frames.
+    /// </summary>
+    public virtual void Update()
+    {
+        bool flag = true;
+        if (_image.enabled == flag)
+        {
+            // When _inFlag is true, the alpha decreases from 1 towards 0.
+            if (_inFlag == flag)
+            {
+                if (!(_image.color.a <= 0f))
+                {
+                    Color color = _image.color;
+                    color.a = color.a - _fadeNum;
+                    _image.color = color;
+                    // Alpha is clamped to 0 on overshoot, and the callback fires once before it is
+                    // cleared.
+                    if (!(_image.color.a >= 0f))
+                    {
+                        int num = 0;
+                        Color color2 = _image.color;
+                        color2.a = num;
+                        _image.color = color2;
+                        if (!RuntimeServices.EqualityOperator(_completeFunc, null))
+                        {
+                            _completeFunc.Call(new object[0]);
+                            _completeFunc = null;
+                        }
+                    }
+                }
+            }
+            else if (!(_image.color.a >= 1f))
+            {
+                Color color3 = _image.color;
+                color3.a = color3.a + _fadeNum;
+                _image.color = color3;
+                // Alpha is clamped to 1 on overshoot, and the callback fires once before it is
+                // cleared.
+                if (!(_image.color.a <= 1f))
+                {
+                    int num2 = 1;
+                    Color color4 = _image.color;
+                    color4.a = num2;
+                    _image.color = color4;
+                    if (!RuntimeServices.EqualityOperator(_completeFunc, null))
+                    {
+                        _completeFunc.Call(new object[0]);
+                        _completeFunc = null;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Starts opaque and fades towards transparent. The image stays enabled afterwards, at alpha 0.
+    /// </summary>
+    public virtual void fadeIn()
+    {
+        int num = 1;
+        Color color = _image.color;
+        color.a = num;
+        _image.color = color;
+        _image.enabled = true;
+        _inFlag = true;
+    }
+
+    /// <summary>
+    /// Starts transparent and fades towards opaque, which leaves the screen covered.
+    /// </summary>
+    public virtual void fadeOut()
+    {
+        int num = 0;
+        Color color = _image.color;
+        color.a = num;
+        _image.color = color;
+        _image.enabled = true;
+        _inFlag = false;
+    }
+
+    /// <summary>
+    /// Set this before starting the fade. Only one callback is held, and a new one replaces the
+    /// old.
+    /// </summary>
+    public virtual void setCompleteFunc(Boo.Lang.ICallable func)
+    {
+        _completeFunc = func;
+    }
+}

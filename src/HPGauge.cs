@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class HPGauge : MonoBehaviour
+{
+    private GameObject _gauge;
+
+    private bool _animationFlag;
+
+    private int _changeNum;
+
+    private int _min;
+
+    private int _num;
+
+    private int _max;
+
+    public HPGauge()
+    {
+    }
+
+    /// <summary>
+    /// Lowers the gauge by one unit per frame until it reaches _min.
+    /// </summary>
+    public virtual void Update()
+    {
+        bool animationFlag = true;
+        if (_animationFlag == animationFlag)
+        {
+            _num--;
+            if (_num < _min)
+            {
+                _num = _min;
+                _animationFlag = false;
+            }
+            // With _max at 0 this division gives infinity or NaN.
+            float x = UnityBuiltins.parseFloat(_num) / UnityBuiltins.parseFloat(_max);
+            Vector3 localScale = _gauge.transform.localScale;
+            localScale.x = x;
+            _gauge.transform.localScale = localScale;
+        }
+    }
+
+    public virtual void setGauge(int num, int max)
+    {
+        if ((UnityEngine.Object)_gauge == (UnityEngine.Object)null)
+        {
+            _gauge = transform.FindChild("Gauge").gameObject;
+        }
+        // Zero or negative HP shows an empty gauge.
+        if (num < 1)
+        {
+            int num2 = 0;
+            Vector3 localScale = _gauge.transform.localScale;
+            localScale.x = num2;
+            _gauge.transform.localScale = localScale;
+        }
+        else
+        {
+            float x = UnityBuiltins.parseFloat(num) / UnityBuiltins.parseFloat(max);
+            Vector3 localScale2 = _gauge.transform.localScale;
+            localScale2.x = x;
+            _gauge.transform.localScale = localScale2;
+        }
+    }
+
+    /// <summary>
+    /// The first call starts the animation from full. Later calls continue from the current value.
+    /// </summary>
+    public virtual void setGaugeAnimation(int num, int max)
+    {
+        if ((UnityEngine.Object)_gauge == (UnityEngine.Object)null)
+        {
+            _gauge = transform.FindChild("Gauge").gameObject;
+        }
+        _min = num;
+        _max = max;
+        if (_num == 0)
+        {
+            _num = max;
+        }
+        if (_num > 0)
+        {
+            _animationFlag = true;
+        }
+    }
+}
