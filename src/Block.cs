@@ -26,6 +26,7 @@ public class Block : MonoBehaviour
 
     public virtual void OnValidate()
     {
+        setBoxColliderSize();
     }
 
     /// <summary>

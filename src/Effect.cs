@@ -19,7 +19,7 @@ public class Effect : MonoBehaviour
         _speed = new Vector3(0f, 0f, 0f);
     }
 
-    public virtual void Start()
+    public virtual void Awake()
     {
         _animator = (Animator)GetComponent(typeof(Animator));
     }

@@ -42,17 +42,21 @@ public class EffectControl : MonoBehaviour
 
     public virtual void bom(float x, float y)
     {
+        ((Effect)setEffect(x, y, false).GetComponent(typeof(Effect))).bom();
     }
 
     public virtual void jump(float x, float y)
     {
+        ((Effect)setEffect(x, y, false).GetComponent(typeof(Effect))).jump();
     }
 
     public virtual void itemGet(float x, float y)
     {
+        ((Effect)setEffect(x, y, false).GetComponent(typeof(Effect))).itemGet();
     }
 
     public virtual void test(float x, float y)
     {
+        ((Effect)setEffect(x, y, false).GetComponent(typeof(Effect))).test(90f);
     }
 }
