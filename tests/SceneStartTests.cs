@@ -2,9 +2,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in holds one scene for the whole process, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class SceneStartTests
 {
     [Fact]
