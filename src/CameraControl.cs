@@ -23,6 +23,7 @@ public class CameraControl : MonoBehaviour
         _position = default(Vector3);
         // The camera's starting position is kept as a fixed offset from the player.
         _offset = transform.position;
+        _offset.x -= _player.transform.position.x;
     }
 
     public virtual void Update()

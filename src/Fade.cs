@@ -47,9 +47,9 @@ public class Fade : MonoBehaviour
                     Color color = _image.color;
                     color.a = color.a - _fadeNum;
                     _image.color = color;
-                    // Alpha is clamped to 0 on overshoot, and the callback fires once before it is
+                    // Alpha is clamped to 0 once reached, and the callback fires once before it is
                     // cleared.
-                    if (!(_image.color.a >= 0f))
+                    if (!(_image.color.a > 0f))
                     {
                         int num = 0;
                         Color color2 = _image.color;
@@ -68,9 +68,9 @@ public class Fade : MonoBehaviour
                 Color color3 = _image.color;
                 color3.a = color3.a + _fadeNum;
                 _image.color = color3;
-                // Alpha is clamped to 1 on overshoot, and the callback fires once before it is
+                // Alpha is clamped to 1 once reached, and the callback fires once before it is
                 // cleared.
-                if (!(_image.color.a <= 1f))
+                if (!(_image.color.a < 1f))
                 {
                     int num2 = 1;
                     Color color4 = _image.color;

@@ -40,12 +40,15 @@ public class HitSerifEvent : MonoBehaviour
             }
             serifWindow.setTextAnimation(_texts[_count], 4, new ActionCallable(delegate
             {
-                // The count is never reset, so once every line has been shown, later calls read
-                // past the end.
+                // After the last line the count goes back to 0, so the next call replays them.
                 _count++;
                 if (_count < Extensions.get_length(_texts))
                 {
                     timerFunc.setFunc(new ActionCallable(eventAction), 2);
+                }
+                else
+                {
+                    _count = 0;
                 }
             }));
         }

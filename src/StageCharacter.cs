@@ -79,7 +79,7 @@ public class StageCharacter : MonoBehaviour
 
 	/// <summary>
 	/// Despite their names, _saveOffset* cache the lengths and _saveLength* cache the cell indices;
-	/// each part is sent only when changed.
+	/// each part is sent only when changed, and a new scale sends the offset again.
 	/// </summary>
 	public virtual void setTextureOffsetNums(int x, int y, int lengthX, int lengthY)
 	{
@@ -93,6 +93,7 @@ public class StageCharacter : MonoBehaviour
 			_scale.y = 1f/lengthY;
 			
 			_material.SetTextureScale("_MainTex",_scale);
+			_saveLengthX = -1;
 		}
 		
 		if(_saveLengthX != x || _saveLengthY != y)

@@ -61,6 +61,8 @@ public class StageCharacterEffect : MonoBehaviour
 			_scale.y = 1f/lengthY;
 			
 			_material.SetTextureScale("_MainTex",_scale);
+			// The offset depends on the scale, so it is sent again too.
+			_saveLengthX = -1;
 		}
 		
 		if(_saveLengthX != x || _saveLengthY != y)

@@ -28,6 +28,7 @@ public class EventTests
     {
         Play.Stage();
         Text text = Play.Find<Text>("Text");
+        GameObject zone = GameObject.Find("SerifZone");
         Play.Put(9f, 0.5f);
         Play.Frames(45);
         Assert.Equal("Hello.", text.text);
@@ -35,6 +36,12 @@ public class EventTests
         Assert.Equal("Hello.", text.text);
         Play.Frames(70);
         Assert.Equal("Mind the hole.", text.text);
+        Play.Put(5f, 0.5f);
+        Play.Frames(250);
+        zone.SetActive(true);
+        Play.Put(9f, 0.5f);
+        Play.Frames(45);
+        Assert.Equal("Hello.", text.text);
     }
 
     [Fact]

@@ -31,6 +31,11 @@ public class UiTests
         fade.fadeOut();
         Play.Frames(60);
         Assert.Equal(2, calls);
+        fade._fadeNum = 0.25f;
+        fade.setCompleteFunc(new ActionCallable(() => calls++));
+        fade.fadeIn();
+        Play.Frames(4);
+        Assert.Equal(3, calls);
     }
 
     [Fact]

@@ -10,10 +10,11 @@ public class ViewTests
         Stage.Build("Scene_1");
         Transform camera = GameObject.Find("Main Camera").transform;
         camera.position = new Vector3(1f, 1.5f, -10f);
+        Play.Put(2f, 0.5f);
         Play.Frames(1);
         Play.Put(5f, 0.5f);
         Play.Frames(1);
-        Assert.Equal(6f, camera.position.x, 2);
+        Assert.Equal(4f, camera.position.x, 2);
         Assert.Equal(1.5f, camera.position.y);
         Play.Put(5f, 4f);
         Play.Frames(1);
@@ -21,7 +22,7 @@ public class ViewTests
         camera.GetComponent<CameraControl>().setMoveFlag(false);
         Play.Put(0f, 0.5f);
         Play.Frames(1);
-        Assert.Equal(6f, camera.position.x, 2);
+        Assert.Equal(4f, camera.position.x, 2);
     }
 
     [Fact]
@@ -62,6 +63,11 @@ public class ViewTests
         Assert.Equal(new Vector2 { x = 0.25f, y = 0f }, material.GetTextureOffset("_MainTex"));
         Assert.Equal(0.5f, effect.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").y);
         Assert.Equal(new Vector2 { x = 0f, y = 0.75f }, particle.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
+        character.lengthY = 4f;
+        effect.lengthY = 2f;
+        Engine.Frame();
+        Assert.Equal(new Vector2 { x = 0.25f, y = 0.5f }, material.GetTextureOffset("_MainTex"));
+        Assert.Equal(0f, effect.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").y);
     }
 
     [Fact]
