@@ -32,8 +32,7 @@ public class Block_Hole : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled)
+        if (_boxCollider.enabled)
         {
             if (_time != 0)
             {
@@ -61,8 +60,7 @@ public class Block_Hole : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled && col.gameObject.tag == "Player")
+        if (_boxCollider.enabled && col.gameObject.tag == "Player")
         {
             _time = _fallTime;
         }
@@ -70,8 +68,7 @@ public class Block_Hole : MonoBehaviour
 
     public virtual void OnCollisionExit(Collision col)
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled && col.gameObject.tag == "Player")
+        if (_boxCollider.enabled && col.gameObject.tag == "Player")
         {
             // Stepping off before the countdown ends cancels the crumble.
             _time = 0;
@@ -83,8 +80,7 @@ public class Block_Hole : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider collider)
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled && collider.gameObject.tag == "Player")
+        if (_boxCollider.enabled && collider.gameObject.tag == "Player")
         {
             _time = _fallTime;
             _boxCollider.enabled = false;

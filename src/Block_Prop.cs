@@ -37,8 +37,7 @@ public class Block_Prop : MonoBehaviour
 
     public virtual void Update()
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled)
+        if (_boxCollider.enabled)
         {
             // Pressing s while standing on the block drops the player through it for _fallTime
             // frames.
@@ -66,8 +65,7 @@ public class Block_Prop : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled && col.gameObject.tag == "Player")
+        if (_boxCollider.enabled && col.gameObject.tag == "Player")
         {
             _player = (Player)col.gameObject.GetComponent(typeof(Player));
         }
@@ -85,8 +83,7 @@ public class Block_Prop : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider collider)
     {
-        bool enabled = true;
-        if (_boxCollider.enabled == enabled && collider.gameObject.tag == "Player")
+        if (_boxCollider.enabled && collider.gameObject.tag == "Player")
         {
             _time = _fallTime;
             _boxColliders[0].enabled = false;

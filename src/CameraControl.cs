@@ -28,8 +28,7 @@ public class CameraControl : MonoBehaviour
 
     public virtual void Update()
     {
-        bool moveFlag = true;
-        if (_moveFlag == moveFlag)
+        if (_moveFlag)
         {
             _position.x = _player.transform.position.x + _offset.x;
             _position.z = _offset.z;

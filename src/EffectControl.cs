@@ -18,7 +18,6 @@ public class EffectControl : MonoBehaviour
     /// </summary>
     public virtual GameObject setEffect(float x, float y, bool reverse)
     {
-        bool flag = true;
         GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(_effect);
         float num = x;
         Vector3 position = gameObject.transform.position;
@@ -30,7 +29,7 @@ public class EffectControl : MonoBehaviour
         gameObject.transform.position = position2;
         // Mirrors the effect horizontally by setting its x scale to -1. This replaces any other x
         // scale the prefab had.
-        if (reverse == flag)
+        if (reverse)
         {
             int num3 = -1;
             Vector3 localScale = gameObject.transform.localScale;

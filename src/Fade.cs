@@ -36,11 +36,10 @@ public class Fade : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag = true;
-        if (_image.enabled == flag)
+        if (_image.enabled)
         {
             // When _inFlag is true, the alpha decreases from 1 towards 0.
-            if (_inFlag == flag)
+            if (_inFlag)
             {
                 if (!(_image.color.a <= 0f))
                 {

@@ -26,8 +26,7 @@ public class HPGauge : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool animationFlag = true;
-        if (_animationFlag == animationFlag)
+        if (_animationFlag)
         {
             _num--;
             if (_num < _min)
