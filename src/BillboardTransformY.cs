@@ -14,9 +14,8 @@ public class BillboardTransformY : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        float y = Camera.main.transform.rotation.y;
         Quaternion rotation = transform.rotation;
-        rotation.y = y;
+        rotation.y = Camera.main.transform.rotation.y;
         transform.rotation = rotation;
     }
 }

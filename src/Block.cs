@@ -90,10 +90,8 @@ public class Block : MonoBehaviour
                     if (num2 > 1)
                     {
                         Vector3 center5 = component.center;
-                        float y = center5.y + 0.5f;
-                        Vector3 center6 = component.center;
-                        center6.y = y;
-                        component.center = center6;
+                        center5.y = center5.y + 0.5f;
+                        component.center = center5;
                     }
                 }
                 component.enabled = true;

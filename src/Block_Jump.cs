@@ -17,9 +17,8 @@ public class Block_Jump : MonoBehaviour
         {
             // Sets only the vertical velocity, replacing whatever it was, and keeps horizontal
             // movement.
-            int power = _power;
             Vector3 velocity = ((Rigidbody)collider.gameObject.GetComponent(typeof(Rigidbody))).velocity;
-            velocity.y = power;
+            velocity.y = _power;
             ((Rigidbody)collider.gameObject.GetComponent(typeof(Rigidbody))).velocity = velocity;
         }
     }

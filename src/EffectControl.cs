@@ -19,21 +19,18 @@ public class EffectControl : MonoBehaviour
     public virtual GameObject setEffect(float x, float y, bool reverse)
     {
         GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(_effect);
-        float num = x;
         Vector3 position = gameObject.transform.position;
-        position.x = num;
+        position.x = x;
         gameObject.transform.position = position;
-        float num2 = y;
         Vector3 position2 = gameObject.transform.position;
-        position2.y = num2;
+        position2.y = y;
         gameObject.transform.position = position2;
         // Mirrors the effect horizontally by setting its x scale to -1. This replaces any other x
         // scale the prefab had.
         if (reverse)
         {
-            int num3 = -1;
             Vector3 localScale = gameObject.transform.localScale;
-            localScale.x = num3;
+            localScale.x = -1;
             gameObject.transform.localScale = localScale;
         }
         return gameObject;

@@ -19,7 +19,6 @@ public class Event_001 : MonoBehaviour
     /// </summary>
     public virtual void eventAction()
     {
-        float num = 0.5f;
         HitEvent hitEvent = (HitEvent)GetComponent(typeof(HitEvent));
         // Creates a new timer object even though it is not used here.
         TimerFunc timerFunc = hitEvent.getTimerFunc();
@@ -28,7 +27,7 @@ public class Event_001 : MonoBehaviour
         mainCamera.setMoveFlag(false);
         serifWindow.setVisible(true);
         // (int)0.5f is 0, so the colour arguments become 1, 0, 0.
-        serifWindow.setTextColor(1, 0, (int)num);
+        serifWindow.setTextColor(1, 0, (int)0.5f);
         serifWindow.setTextAnimation("あなた　いったいだれ？", 5, new ActionCallable(delegate
         {
         }));

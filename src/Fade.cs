@@ -50,9 +50,8 @@ public class Fade : MonoBehaviour
                     // cleared.
                     if (!(_image.color.a > 0f))
                     {
-                        int num = 0;
                         Color color2 = _image.color;
-                        color2.a = num;
+                        color2.a = 0;
                         _image.color = color2;
                         if (!RuntimeServices.EqualityOperator(_completeFunc, null))
                         {
@@ -71,9 +70,8 @@ public class Fade : MonoBehaviour
                 // cleared.
                 if (!(_image.color.a < 1f))
                 {
-                    int num2 = 1;
                     Color color4 = _image.color;
-                    color4.a = num2;
+                    color4.a = 1;
                     _image.color = color4;
                     if (!RuntimeServices.EqualityOperator(_completeFunc, null))
                     {
@@ -90,9 +88,8 @@ public class Fade : MonoBehaviour
     /// </summary>
     public virtual void fadeIn()
     {
-        int num = 1;
         Color color = _image.color;
-        color.a = num;
+        color.a = 1;
         _image.color = color;
         _image.enabled = true;
         _inFlag = true;
@@ -103,9 +100,8 @@ public class Fade : MonoBehaviour
     /// </summary>
     public virtual void fadeOut()
     {
-        int num = 0;
         Color color = _image.color;
-        color.a = num;
+        color.a = 0;
         _image.color = color;
         _image.enabled = true;
         _inFlag = false;

@@ -35,9 +35,8 @@ public class HPGauge : MonoBehaviour
                 _animationFlag = false;
             }
             // With _max at 0 this division gives infinity or NaN.
-            float x = UnityBuiltins.parseFloat(_num) / UnityBuiltins.parseFloat(_max);
             Vector3 localScale = _gauge.transform.localScale;
-            localScale.x = x;
+            localScale.x = UnityBuiltins.parseFloat(_num) / UnityBuiltins.parseFloat(_max);
             _gauge.transform.localScale = localScale;
         }
     }
@@ -51,16 +50,14 @@ public class HPGauge : MonoBehaviour
         // Zero or negative HP shows an empty gauge.
         if (num < 1)
         {
-            int num2 = 0;
             Vector3 localScale = _gauge.transform.localScale;
-            localScale.x = num2;
+            localScale.x = 0;
             _gauge.transform.localScale = localScale;
         }
         else
         {
-            float x = UnityBuiltins.parseFloat(num) / UnityBuiltins.parseFloat(max);
             Vector3 localScale2 = _gauge.transform.localScale;
-            localScale2.x = x;
+            localScale2.x = UnityBuiltins.parseFloat(num) / UnityBuiltins.parseFloat(max);
             _gauge.transform.localScale = localScale2;
         }
     }

@@ -68,9 +68,8 @@ public class Player : MonoBehaviour
 						{
 							_inputFlags["m"] = true;
 							
-							float n = _jumpSpeed;
 							Vector3 v = _rigidbody.velocity;
-							v.y = n;
+							v.y = _jumpSpeed;
 							_rigidbody.velocity = v;
 						}
 					}
@@ -97,22 +96,19 @@ public class Player : MonoBehaviour
 			// dropping again.
 			if(transform.position.y < -4)
 			{
-				int nx = 0;
 				Vector3 v = transform.position;
-				v.x = nx;
+				v.x = 0;
 				transform.position = v;
 				
-				int ny = 1;
 				Vector3 v1 = transform.position;
-				v1.y = ny;
+				v1.y = 1;
 				transform.position = v1;
 
 				// Adds 10 only when below 10, so the boost cannot stack above that.
 				if(_rigidbody.velocity.y < 10)
 				{
-					float ny1 = _rigidbody.velocity.y + 10;
 					Vector3 v2 = _rigidbody.velocity;
-					v2.y = ny1;
+					v2.y = _rigidbody.velocity.y + 10;
 					_rigidbody.velocity = v2;
 				}
 
@@ -130,9 +126,8 @@ public class Player : MonoBehaviour
 					{
 						if(_rigidbody.velocity.y < 0.1f)
 						{
-							float ny = 0.197f;
 							Vector3 v = _rigidbody.velocity;
-							v.y = ny;
+							v.y = 0.197f;
 							_rigidbody.velocity = v;
 						}
 					}
@@ -140,9 +135,8 @@ public class Player : MonoBehaviour
 			}
 
 			// Horizontal velocity always comes from speedXYZ.x, overriding physics each frame.
-			float vx = _character.speedXYZ.x;
 			Vector3 v3 = _rigidbody.velocity;
-			v3.x = vx;
+			v3.x = _character.speedXYZ.x;
 			_rigidbody.velocity = v3;
 		}
 	}
@@ -172,14 +166,12 @@ public class Player : MonoBehaviour
 		
 		if(flag == true)
 		{
-			int nx = 0;
 			Vector3 v = _rigidbody.velocity;
-			v.x = nx;
+			v.x = 0;
 			_rigidbody.velocity = v;
 
-			int nz = 0;
 			Vector3 v1 = _rigidbody.velocity;
-			v1.z = nz;
+			v1.z = 0;
 			_rigidbody.velocity = v1;
 
 			_character.speedXYZ.x = 0;

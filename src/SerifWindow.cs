@@ -44,9 +44,8 @@ public class SerifWindow : MonoBehaviour
 		_text = transform.Find( "Text" ).gameObject.GetComponent<Text>();
 		setText( string.Empty );
 		setVisible( false );
-		int na = 0;
 		Color c = _windowImage.color;
-		c.a = na;
+		c.a = 0;
 		_windowImage.color = c;
 		// The timer lives on its own new GameObject.
 		_timerFunc = (TimerFunc)(new GameObject( "object" ).AddComponent( typeof(TimerFunc) ) );
@@ -62,16 +61,14 @@ public class SerifWindow : MonoBehaviour
 				// fade-in is done.
 				if( _windowImage.color.a < 0.8f )
 				{
-					float na = _windowImage.color.a + 0.05f;
 					Color c = _windowImage.color;
-					c.a = na;
+					c.a = _windowImage.color.a + 0.05f;
 					_windowImage.color = c;
 					
 					if( _windowImage.color.a > 0.8f )
 					{
-						float na1 = 0.8f;
 						Color c1 = _windowImage.color;
-						c1.a = na1;
+						c1.a = 0.8f;
 						_windowImage.color = c1;
 					}
 				}
@@ -93,14 +90,12 @@ public class SerifWindow : MonoBehaviour
 								// takes 10 steps.
 								_text.text = _textStr.Substring( 0, _textAnimationCount );
 								_textAnimationTime = _textAnimationSetTime;
-								var self_ = this;
-								
 								if( _textAnimationCount == _textAnimationLength )
 								{
 									_textAnimationFlag = false;
 									// Auto-hide starts before the completion callback, which can
 									// replace it.
-									_timerFunc.setFunc( new HideCallable( self_ ), 3 );
+									_timerFunc.setFunc( new HideCallable( this ), 3 );
 									
 									if( _textAnimationCompleteFunc != null )
 									{
@@ -117,16 +112,14 @@ public class SerifWindow : MonoBehaviour
 				// Fades out 0.05 per frame; _visibleFlag clears only after alpha falls below 0.
 				if( _windowImage.color.a > 0 )
 				{
-					float na = _windowImage.color.a - 0.05f;
 					Color c = _windowImage.color;
-					c.a = na;
+					c.a = _windowImage.color.a - 0.05f;
 					_windowImage.color = c;
 					
 					if( _windowImage.color.a < 0 )
 					{
-						int na1 = 0;
 						Color c1 = _windowImage.color;
-						c1.a = na1;
+						c1.a = 0;
 						_windowImage.color = c1;
 						_visibleFlag = false;
 					}
@@ -159,19 +152,16 @@ public class SerifWindow : MonoBehaviour
 	/// </summary>
 	public virtual void setTextColor(int r, int g, int b)
 	{
-		int u = r;
 		Color c = _text.color;
-		c.r = u;
+		c.r = r;
 		_text.color = c;
 		
-		int u1 = g;
 		Color c1 = _text.color;
-		c1.g = u1;
+		c1.g = g;
 		_text.color = c1;
 		
-		int u2 = b;
 		Color c2 = _text.color;
-		c2.b = u2;
+		c2.b = b;
 		_text.color = c2;
 	}
 

@@ -53,16 +53,14 @@ public class StageCharacter : MonoBehaviour
 		// The ±0.1 dead zone keeps facing unchanged when nearly still.
 		if(speedXYZ.x > 0.1f)
 		{
-			int n = 1;
 			Vector3 v = transform.localScale;
-			v.x = n;
+			v.x = 1;
 			transform.localScale = v;
 		}
 		else if(speedXYZ.x < -0.1f)
 		{
-			int n = -1;
 			Vector3 v = transform.localScale;
-			v.x = n;
+			v.x = -1;
 			transform.localScale = v;
 		}
 	}

@@ -10,10 +10,9 @@ public class TimerFunc : MonoBehaviour
 
 	public virtual void setFunc(ICallable func, int time)
 	{
-		var self_ = this;
 		_func = func;
 		stopFunc();
-		_coroutine = StartCoroutine(self_.onFunc(time));
+		_coroutine = StartCoroutine(onFunc(time));
 	}
 
 	public virtual void stopFunc()
