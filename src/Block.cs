@@ -62,7 +62,7 @@ public class Block : MonoBehaviour
                     Vector3 center = component.center;
                     // Centres the collider across the row. For a length of 4 the centre x is 1.5,
                     // covering tiles at 0 to 3.
-                    center.x = 0.5f * (float)(_blockLength - 1);
+                    center.x = 0.5f * (_blockLength - 1);
                     component.center = center;
                     Vector3 size2 = component.size;
                     size2.y = 1f;
@@ -83,7 +83,7 @@ public class Block : MonoBehaviour
                     size4.y = _blockLength;
                     component.size = size4;
                     Vector3 center4 = component.center;
-                    center4.y = 0.5f * (float)(_blockLength - 1);
+                    center4.y = 0.5f * (_blockLength - 1);
                     component.center = center4;
                     // This check is always true inside the num2 > 1 branch, so the extra half unit
                     // is always added.

@@ -41,7 +41,7 @@ public class Block_Prop : MonoBehaviour
         {
             // Pressing s while standing on the block drops the player through it for _fallTime
             // frames.
-            if ((UnityEngine.Object)_player != (UnityEngine.Object)null && Input.GetKey("s"))
+            if (_player != null && Input.GetKey("s"))
             {
                 _time = _fallTime;
                 _boxColliders[0].enabled = false;

@@ -43,7 +43,7 @@ public class HPGauge : MonoBehaviour
 
     public virtual void setGauge(int num, int max)
     {
-        if ((UnityEngine.Object)_gauge == (UnityEngine.Object)null)
+        if (_gauge == null)
         {
             _gauge = transform.FindChild("Gauge").gameObject;
         }
@@ -67,7 +67,7 @@ public class HPGauge : MonoBehaviour
     /// </summary>
     public virtual void setGaugeAnimation(int num, int max)
     {
-        if ((UnityEngine.Object)_gauge == (UnityEngine.Object)null)
+        if (_gauge == null)
         {
             _gauge = transform.FindChild("Gauge").gameObject;
         }

@@ -38,7 +38,7 @@ public class StageCharacter : MonoBehaviour
 		_material = GetComponent<Renderer>().material;
 		_animator = GetComponent<Animator>();
 
-		if( (BoxCollider)GetComponent(typeof(BoxCollider)) != null )
+		if( GetComponent(typeof(BoxCollider)) != null )
 		{
 			_hitBoxCollider = (BoxCollider)GetComponent(typeof(BoxCollider));
 			_hitHalfSize = _hitBoxCollider.size.x * 0.5f;
