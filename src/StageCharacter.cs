@@ -15,10 +15,10 @@ public class StageCharacter : MonoBehaviour
 	/// <summary>
 	/// Start at -1 so the first Update always sets scale and offset.
 	/// </summary>
-	private int _saveOffsetX = -1;
-	private int _saveOffsetY = -1;
 	private int _saveLengthX = -1;
 	private int _saveLengthY = -1;
+	private int _saveOffsetX = -1;
+	private int _saveOffsetY = -1;
 	
 	private Vector2 _offset = new Vector2();
 	private Vector2 _scale = new Vector2();
@@ -76,28 +76,27 @@ public class StageCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite their names, _saveOffset* cache the lengths and _saveLength* cache the cell indices;
-	/// each part is sent only when changed, and a new scale sends the offset again.
+	/// Scale and offset are each sent only when changed, and a new scale sends the offset again.
 	/// </summary>
 	public virtual void setTextureOffsetNums(int x, int y, int lengthX, int lengthY)
 	{
-		if(_saveOffsetX != lengthX || _saveOffsetY != lengthY)
+		if(_saveLengthX != lengthX || _saveLengthY != lengthY)
 		{
-			_saveOffsetX = lengthX;
-			_saveOffsetY = lengthY;
+			_saveLengthX = lengthX;
+			_saveLengthY = lengthY;
 			
 			// Lengths of zero give infinite scale.
 			_scale.x = 1f/lengthX;
 			_scale.y = 1f/lengthY;
 			
 			_material.SetTextureScale("_MainTex",_scale);
-			_saveLengthX = -1;
+			_saveOffsetX = -1;
 		}
 		
-		if(_saveLengthX != x || _saveLengthY != y)
+		if(_saveOffsetX != x || _saveOffsetY != y)
 		{
-			_saveLengthX = x;
-			_saveLengthY = y;
+			_saveOffsetX = x;
+			_saveOffsetY = y;
 			
 			_offset.x = _scale.x * x;
 			_offset.y = _scale.y * y;

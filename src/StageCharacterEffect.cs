@@ -14,10 +14,10 @@ public class StageCharacterEffect : MonoBehaviour
 	/// <summary>
 	/// Start at -1 so the first Update always applies scale and offset.
 	/// </summary>
-	private int _saveOffsetX = -1;
-	private int _saveOffsetY = -1;
 	private int _saveLengthX = -1;
 	private int _saveLengthY = -1;
+	private int _saveOffsetX = -1;
+	private int _saveOffsetY = -1;
 	
 	private Vector2 _offset = new Vector2();
 	private Vector2 _scale = new Vector2();
@@ -50,25 +50,24 @@ public class StageCharacterEffect : MonoBehaviour
 
 	public virtual void setTextureOffsetNums(int x, int y, int lengthX, int lengthY)
 	{
-		// _saveOffset* cache lengths and _saveLength* cache cell indices; a length of 0 gives
-		// infinite scale.
-		if(_saveOffsetX != lengthX || _saveOffsetY != lengthY)
+		// A length of 0 gives infinite scale.
+		if(_saveLengthX != lengthX || _saveLengthY != lengthY)
 		{
-			_saveOffsetX = lengthX;
-			_saveOffsetY = lengthY;
+			_saveLengthX = lengthX;
+			_saveLengthY = lengthY;
 			
 			_scale.x = 1f/lengthX;
 			_scale.y = 1f/lengthY;
 			
 			_material.SetTextureScale("_MainTex",_scale);
 			// The offset depends on the scale, so it is sent again too.
-			_saveLengthX = -1;
+			_saveOffsetX = -1;
 		}
 		
-		if(_saveLengthX != x || _saveLengthY != y)
+		if(_saveOffsetX != x || _saveOffsetY != y)
 		{
-			_saveLengthX = x;
-			_saveLengthY = y;
+			_saveOffsetX = x;
+			_saveOffsetY = y;
 			
 			_offset.x = _scale.x * x;
 			_offset.y = _scale.y * y;
