@@ -16,12 +16,12 @@ public class Block : MonoBehaviour
 
     private bool _savePortrait;
 
-    private int _saveXLength;
+    private int _saveBlockLength;
 
     public Block()
     {
         _blockLength = 1;
-        _saveXLength = 1;
+        _saveBlockLength = 1;
     }
 
     public virtual void OnValidate()
@@ -37,22 +37,22 @@ public class Block : MonoBehaviour
     {
         // The array includes this transform itself at index 0, so the count is one more than the
         // number of child tiles.
-        Transform[] array = transform.GetComponentsInChildren<Transform>();
-        int num = Extensions.get_length(array);
-        int num2 = Mathf.Abs(_blockLength);
+        Transform[] tiles = transform.GetComponentsInChildren<Transform>();
+        int tileCount = Extensions.get_length(tiles);
+        int length = Mathf.Abs(_blockLength);
         // A child count that differs from the absolute length forces a rebuild even when the
         // settings are unchanged.
-        if (_blockLength != _saveXLength || num2 != num || _portrait != _savePortrait)
+        if (_blockLength != _saveBlockLength || length != tileCount || _portrait != _savePortrait)
         {
             _savePortrait = _portrait;
-            _saveXLength = _blockLength;
+            _saveBlockLength = _blockLength;
             BoxCollider component = (BoxCollider)GetComponent(typeof(BoxCollider));
             // Starts at 1 so the root object is kept and only the generated tiles are destroyed.
-            for (int i = 1; i < num; i++)
+            for (int i = 1; i < tileCount; i++)
             {
-                UnityEngine.Object.DestroyImmediate(array[i].gameObject);
+                UnityEngine.Object.DestroyImmediate(tiles[i].gameObject);
             }
-            if (num2 > 1)
+            if (length > 1)
             {
                 if (!_portrait)
                 {
@@ -85,9 +85,9 @@ public class Block : MonoBehaviour
                     Vector3 center4 = component.center;
                     center4.y = 0.5f * (_blockLength - 1);
                     component.center = center4;
-                    // This check is always true inside the num2 > 1 branch, so the extra half unit
-                    // is always added.
-                    if (num2 > 1)
+                    // This check is always true inside the length > 1 branch, so the extra half
+                    // unit is always added.
+                    if (length > 1)
                     {
                         Vector3 center5 = component.center;
                         center5.y = center5.y + 0.5f;
@@ -95,12 +95,12 @@ public class Block : MonoBehaviour
                     }
                 }
                 component.enabled = true;
-                int num3 = 1;
-                // A negative length lays the tiles out in the negative direction, and num3 flips
-                // their offsets.
+                int direction = 1;
+                // A negative length lays the tiles out in the negative direction, and direction
+                // flips their offsets.
                 if (_blockLength < 0)
                 {
-                    num3 = -1;
+                    direction = -1;
                     // Lengths below -1 shift the centre by one more unit on the same axis.
                     if (_blockLength < -1)
                     {
@@ -120,14 +120,14 @@ public class Block : MonoBehaviour
                 }
                 // Tile 0 is the root, so only |length| - 1 copies are made, at offsets 1, 2, and
                 // so on.
-                for (int j = 1; j < num2; j++)
+                for (int j = 1; j < length; j++)
                 {
                     GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(_obj);
                     gameObject.transform.parent = transform;
                     if (!_portrait)
                     {
                         Vector3 localPosition = gameObject.transform.localPosition;
-                        localPosition.x = num3 * j;
+                        localPosition.x = direction * j;
                         gameObject.transform.localPosition = localPosition;
                         Vector3 localPosition2 = gameObject.transform.localPosition;
                         localPosition2.y = 0f;
@@ -139,13 +139,13 @@ public class Block : MonoBehaviour
                         localPosition3.x = 0f;
                         gameObject.transform.localPosition = localPosition3;
                         Vector3 localPosition4 = gameObject.transform.localPosition;
-                        localPosition4.y = num3 * j;
+                        localPosition4.y = direction * j;
                         gameObject.transform.localPosition = localPosition4;
                     }
                     gameObject.isStatic = true;
                 }
             }
-            else if (num2 < 1)
+            else if (length < 1)
             {
                 // A length of 0 leaves no tiles and switches off collision.
                 component.enabled = false;
