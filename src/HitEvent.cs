@@ -16,10 +16,10 @@ public class HitEvent : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        MeshFilter component = GetComponent<MeshFilter>();
-        component.mesh.SetIndices(component.mesh.GetIndices(0), MeshTopology.LineStrip, 0);
-        MeshRenderer component2 = GetComponent<MeshRenderer>();
-        component2.material.color = new Color(1f, 0f, 0f);
+        MeshFilter meshFilter = GetComponent<MeshFilter>();
+        meshFilter.mesh.SetIndices(meshFilter.mesh.GetIndices(0), MeshTopology.LineStrip, 0);
+        MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
+        meshRenderer.material.color = new Color(1f, 0f, 0f);
     }
 
     /// <summary>

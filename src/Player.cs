@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
 	{
 		if(!_stop)
 		{
-			bool flag = false;
+			bool airMove = false;
 			// While in Damage, movement, attack and jump input are all ignored.
 			if(_character.getAnimationMode() != "Damage")
 			{
@@ -57,8 +57,8 @@ public class Player : MonoBehaviour
 					_character.setAnimationMode("Attack");
 				
 				// Grounded is false from checkAirMove; jump input is only read on the ground.
-				flag = _character.checkAirMove();
-				if(!flag)
+				airMove = _character.checkAirMove();
+				if(!airMove)
 				{
 					if(Input.GetKey("m"))
 					{
@@ -81,7 +81,7 @@ public class Player : MonoBehaviour
 			// Attack and Damage keep playing until something else changes the mode.
 			if(_character.getAnimationMode() != "Attack" && _character.getAnimationMode() != "Damage")
 			{
-				if(!flag)
+				if(!airMove)
 				{
 					if(Input.GetKey("d") || Input.GetKey("a"))
 						_character.setAnimationMode("Move");
@@ -116,7 +116,7 @@ public class Player : MonoBehaviour
 			}
 
 
-			if(!flag)
+			if(!airMove)
 			{
 				// On the ground, a small upward speed below 0.1 is set to 0.197, skipping the
 				// frame a jump was just set to 6.
