@@ -108,7 +108,7 @@ public class Player : MonoBehaviour
 				if(_rigidbody.velocity.y < 10)
 				{
 					Vector3 v2 = _rigidbody.velocity;
-					v2.y = _rigidbody.velocity.y + 10;
+					v2.y = v2.y + 10;
 					_rigidbody.velocity = v2;
 				}
 

@@ -62,7 +62,7 @@ public class SerifWindow : MonoBehaviour
 				if( _windowImage.color.a < 0.8f )
 				{
 					Color c = _windowImage.color;
-					c.a = _windowImage.color.a + 0.05f;
+					c.a = c.a + 0.05f;
 					_windowImage.color = c;
 					
 					if( _windowImage.color.a > 0.8f )
@@ -113,7 +113,7 @@ public class SerifWindow : MonoBehaviour
 				if( _windowImage.color.a > 0 )
 				{
 					Color c = _windowImage.color;
-					c.a = _windowImage.color.a - 0.05f;
+					c.a = c.a - 0.05f;
 					_windowImage.color = c;
 					
 					if( _windowImage.color.a < 0 )
